@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class SwitchControlsScript : MonoBehaviour
+{
+
+    /// <summary>
+    /// Lifetime in seconds before the pickup removes itself. It can be overridden in the inspector.
+    /// </summary>
+    [SerializeField]
+    float maxTimeToDespawn = 8f;
+
+    void Awake()
+    {
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Scheduled once at Start, so the timer counts from the first frame the object is active.
+        Invoke("GoodBye", maxTimeToDespawn);
+    }
+
+    void GoodBye()
+    {
+        Destroy(this.gameObject);
+    }
+}
