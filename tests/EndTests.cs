@@ -70,7 +70,9 @@ public class EndTests : Round
 
     [Theory]
     [InlineData(195, 0, 25)]
+    [InlineData(185, 1, 20)]
     [InlineData(175, 2, 15)]
+    [InlineData(165, 3, 10)]
     [InlineData(155, 4, 5)]
     [InlineData(145, 5, 0)]
     public void APlaceGivesCoinsByRankAndOpensTheHighScorePanel(int score, int place, int coins)

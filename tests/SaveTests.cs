@@ -115,9 +115,10 @@ public class SaveTests : Round
         Step(1);
         UiTest harness = One<UiTest>();
         Assert.Equal(9, harness.currentGame.snake.coinsAmount);
+        harness.currentGame = new Game();
         harness.currentGame.snake.coinsAmount = 11;
         Click("Save");
-        harness.currentGame = new Game();
+        harness.currentGame = null;
         Click("Load");
         Assert.Equal(11, harness.currentGame.snake.coinsAmount);
     }

@@ -103,7 +103,15 @@ namespace UnityEngine
             if (!obj.activeInHierarchy) return;
             foreach (MonoBehaviour behaviour in obj.components.OfType<MonoBehaviour>().ToList()) Send(behaviour, "OnMouseDown");
             UI.Button button = obj.GetComponent<UI.Button>();
-            if (button != null && button.enabled) button.onClick.Invoke();
+            if (button == null || !button.enabled) return;
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e);
+            }
         }
 
         internal static void Awake(MonoBehaviour behaviour)
