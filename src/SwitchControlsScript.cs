@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class SwitchControlsScript : MonoBehaviour
 {
+    private GameManager gameManagerScript;
 
     /// <summary>
     /// Lifetime in seconds before the pickup removes itself. It can be overridden in the inspector.
@@ -11,6 +12,7 @@ public class SwitchControlsScript : MonoBehaviour
 
     void Awake()
     {
+        gameManagerScript = GameObject.Find("GameManager").GetComponent<GameManager>();
     }
 
     // Start is called before the first frame update
@@ -22,6 +24,8 @@ public class SwitchControlsScript : MonoBehaviour
 
     void GoodBye()
     {
+        // Gone untaken, it is no longer out, so a later eat may spawn another.
+        gameManagerScript.powerUpSpawned = false;
         Destroy(this.gameObject);
     }
 }

@@ -138,6 +138,7 @@ public class FoodTests : Round
         Assert.True(powerUp.activeInHierarchy);
         Step(15);
         Assert.False(powerUp.activeInHierarchy);
+        Assert.False(gm.powerUpSpawned);
     }
 
     // Job 8: an enemy's collider waits until the head has left its cell; meeting it loses.
