@@ -32,6 +32,7 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear();
             doomed.Clear();
+            keys.Clear();
             touching.Clear();
             pendingScene = null;
             activeScene = "";
