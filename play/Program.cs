@@ -49,7 +49,11 @@ public static class Program
                 else if (key.Key == ConsoleKey.RightArrow) keys.Add(KeyCode.RightArrow);
                 // A terminal cannot report Ctrl alone, so Space stands for the fire key.
                 else if (key.Key == ConsoleKey.Spacebar) keys.Add(KeyCode.LeftControl);
-                else if (key.KeyChar >= '1' && key.KeyChar <= '9' && key.KeyChar - '1' < Clickables().Count) Host.Click(Clickables()[key.KeyChar - '1']);
+                else if (key.KeyChar >= '1' && key.KeyChar <= '9')
+                {
+                    List<GameObject> clickables = Clickables();
+                    if (key.KeyChar - '1' < clickables.Count) Host.Click(clickables[key.KeyChar - '1']);
+                }
                 else if (key.Key == ConsoleKey.Enter && GameObject.Find("Name") != null)
                 {
                     Console.Write("Name: ");
