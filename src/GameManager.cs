@@ -431,7 +431,7 @@ public class GameManager : MonoBehaviour
 
 
         //Verificar que o food n vai spawnar no sitio da snake
-        for (int i = 0; i < snakeScript.SnakeParts.Count - 1; i++)
+        for (int i = 0; i < snakeScript.SnakeParts.Count; i++)
         {
 
             for (int j = 0; j < barriers.Length; j++)
@@ -466,8 +466,8 @@ public class GameManager : MonoBehaviour
                 GameObject temporaSnakeObj = GameObject.FindGameObjectWithTag("Player");
                 GameObject temporaPowerUpObj = GameObject.FindGameObjectWithTag("powerup");
 
-                // The Player and power-up check only runs while a power-up object exists.
-                if (temporaPowerUpObj != null)
+                // The power-up check only runs while a power-up object exists; the Player's always.
+                if (temporaPowerUpObj != null || spawnLocation == temporaSnakeObj.transform.position)
                 {
                     if (spawnLocation == temporaSnakeObj.transform.position || spawnLocation == temporaPowerUpObj.transform.position)
                     {
@@ -884,7 +884,7 @@ public class GameManager : MonoBehaviour
 
             // Same restart-on-redraw search as SpawnFood, but positions are drawn with
             // GetRandomLocationPowerUp.
-            for (int i = 0; i < snakeScript.SnakeParts.Count - 1; i++)
+            for (int i = 0; i < snakeScript.SnakeParts.Count; i++)
             {
 
                 for (int j = 0; j < barriers.Length; j++)

@@ -239,17 +239,19 @@ public class InfoImportantFromScenesScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs load on every Awake, so each new instance reloads from disk.
+    /// Runs load on the first instance's Awake; a copy from a reloaded scene removes itself and
+    /// leaves the persistent one's state alone.
     /// </summary>
     void Awake()
     {
         // Finds every object tagged "infoimportant" so extra copies from reloaded scenes can be
-        // removed.
+        // removed. The search has no set order, but only a new copy wakes while another exists.
         obj = GameObject.FindGameObjectsWithTag("infoimportant");
 
         if (obj.Length > 1)
         {
-            Destroy(obj[1]);
+            Destroy(gameObject);
+            return;
         }
         
         if(!start){

@@ -15,7 +15,7 @@ public static class SaveLoad
     {
         savedGames = Game.current;
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "/savedGames.gd"); 
+        using FileStream file = File.Create(Application.persistentDataPath + "/savedGames.gd"); 
         bf.Serialize(file, SaveLoad.savedGames);
         file.Close();
         Debug.Log("saved");
@@ -33,7 +33,7 @@ public static class SaveLoad
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveGameBinder();
             Debug.Log(Application.persistentDataPath);
-            FileStream file = File.Open(Application.persistentDataPath + "/savedGames.gd", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/savedGames.gd", FileMode.Open);
             savedGames = (Game)bf.Deserialize(file);
             file.Close();
             Game.current = savedGames;

@@ -92,9 +92,10 @@ public class SnakeShotScritp : MonoBehaviour
             collided = true;
             Destroy(gameObject);
         }
-        if (other.tag == "enemy")
+        if (other.tag == "enemy" && !collided)
         {
-            // The shot is used up on the first enemy it hits.
+            // The shot is used up on the first enemy it hits, even when it meets more in one step.
+            collided = true;
             Destroy(other.gameObject);
             gameManagerScript.KilledEnemy();
             Destroy(gameObject);

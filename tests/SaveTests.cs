@@ -45,14 +45,23 @@ public class SaveTests : Round
     }
 
     [Fact]
-    public void ASecondInfoObjectIsRemovedAndTheFirstKeepsItsCoins()
+    public void ASecondInfoObjectIsRemovedAndTheFirstKeepsItsCoinsAndItsSave()
     {
         Menu();
-        info.coinsAmount = 40;
-        Host.Load("StartingScene");
-        Step(1);
+        info.save();
+        Step(7);
+        Host.Load("Level1");
+        Step(3);
+        gm = One<GameManager>();
+        Win();
+        // Menu before the win's save is written: the copy StartingScene brings must not reload the older file.
+        Click("Menu");
+        Step(7);
         Assert.Same(info, Assert.Single(Object.FindObjectsOfType<InfoImportantFromScenesScript>()));
-        Assert.Equal(40, info.coinsAmount);
+        Assert.Equal(5, info.coinsAmount);
+        Game.current = null;
+        SaveLoad.Load();
+        Assert.Equal(5, Game.current.snake.coinsAmount);
     }
 
     // Job 13: SaveLoad writes Game.current and reads it back; the scene hub carries its data through it.
