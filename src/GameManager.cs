@@ -496,7 +496,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void YouLostAhAh()
     {
-        SceneManager.LoadScene($"{SceneManager.GetActiveScene().name}");
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     /// <summary>
@@ -629,13 +629,7 @@ public class GameManager : MonoBehaviour
     {
         if (hasWon)
         {
-            float tempNum = Mathf.Pow(value, -2);
-
-            tempNum = tempNum * 400;
-
-            float tempNum2 = tempNum * score;
-
-            score = score + (int)tempNum2;
+            score = score + (int)(Mathf.Pow(value, -2) * 400 * score);
         }
         
     }

@@ -395,8 +395,7 @@ public class InfoImportantFromScenesScript : MonoBehaviour
     /// </summary>
     public int GetHighScore(int level)
     {
-        int highscore = top10scores[level-1, (0)];
-        return highscore;
+        return top10scores[level-1, 0];
     }
 
     // Update is called once per frame

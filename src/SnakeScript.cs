@@ -161,7 +161,7 @@ public class SnakeScript : MonoBehaviour
             spawnRot = SnakeParts[SnakeParts.Count - 1].transform.rotation;
         }
 
-        GameObject temp = Instantiate(snakePartPrefab, spawnPos, spawnRot) as GameObject;
+        GameObject temp = Instantiate(snakePartPrefab, spawnPos, spawnRot);
 
         if (SnakeParts.Contains(temp) == false)
         {
@@ -483,7 +483,7 @@ public class SnakeScript : MonoBehaviour
     public void Shoot()
     {
         uiManagerScript.PlayShootSound();
-        GameObject temp = Instantiate(shootPrefab, gameObject.transform.position, Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(shootPrefab, gameObject.transform.position, Quaternion.identity);
         temp.GetComponent<BoxCollider2D>().enabled = true;
         canShoot = false;
     }
