@@ -6,7 +6,7 @@ using UnityEngine;
 public class EnemyScript : MonoBehaviour
 {
     private GameObject snake;
-    bool aux = false;
+    bool colliderEnabled = false;
 
     void Awake()
     {
@@ -20,14 +20,14 @@ public class EnemyScript : MonoBehaviour
         {
             gameObject.GetComponent<BoxCollider2D>().enabled = true;
             // Latches so the check stops running after the first enable.
-            aux = true;
+            colliderEnabled = true;
         }
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (!aux)
+        if (!colliderEnabled)
         {
             CheckForCollider();
         }

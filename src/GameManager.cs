@@ -117,8 +117,8 @@ public class GameManager : MonoBehaviour
         // checks for overlaps.
         Invoke("SpawnFood", 0.02f);
 
-        // Shows the carried coin total through the time text field.
-        uiManagerScript.UpdateTimeText(infoImportantFromScenesScript.coinsAmount);
+        // Shows the carried coin total.
+        uiManagerScript.UpdateCoinsText(infoImportantFromScenesScript.coinsAmount);
 
         dificulty = infoImportantFromScenesScript.dificultyChosen;
 

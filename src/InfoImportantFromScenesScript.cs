@@ -277,9 +277,9 @@ public class InfoImportantFromScenesScript : MonoBehaviour
             if (score >= top10scores[level - 1, i])
             {
                 if(i == 0){
-                    int id = top10scores[level-1,0];
+                    int displacedScore = top10scores[level-1,0];
                     top10scores[level-1,0] = score;
-                    UpdateHighScores(id, 0, level);
+                    UpdateHighScores(displacedScore, 0, level);
                     // positionName records the slot for the later UpdateNames call.
                     positionName = 0;
                     newHighScore = true;
@@ -288,9 +288,9 @@ public class InfoImportantFromScenesScript : MonoBehaviour
                 {
                     if (score < top10scores[level-1,i-1])
                     {
-                        int id = top10scores[level-1,i];
+                        int displacedScore = top10scores[level-1,i];
                         top10scores[level-1,i] = score;
-                        UpdateHighScores(id, i, level);
+                        UpdateHighScores(displacedScore, i, level);
                         positionName = i;
                         newHighScore = true;
                         break;

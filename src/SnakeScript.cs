@@ -612,10 +612,10 @@ public class SnakeScript : MonoBehaviour
             {
                 Destroy(other.gameObject);
                 gameManagerScript.GiveCoin();
-                // Each coin adds 2 to the coin total, which is then shown through UpdateTimeText.
+                // Each coin adds 2 to the coin total, which is then shown through UpdateCoinsText.
                 infoImportantFromScenesScript.coinsAmount += 2;
 
-                uiManagerScript.UpdateTimeText(infoImportantFromScenesScript.coinsAmount);
+                uiManagerScript.UpdateCoinsText(infoImportantFromScenesScript.coinsAmount);
 
                 posToSpawnEnemies = gameObject.transform.position;
 

@@ -62,10 +62,7 @@ public class UIManagerScript : MonoBehaviour
         foodText.text = eaten + "/" + needed;
     }
 
-    /// <summary>
-    /// Both callers pass the coin total, so this shows coins.
-    /// </summary>
-    public void UpdateTimeText(int coins)
+    public void UpdateCoinsText(int coins)
     {
         coinsText.text = coins.ToString();
     }
