@@ -4,7 +4,7 @@ using Object = UnityEngine.Object;
 
 public class ControlTests : Round
 {
-    // Job 3: letters, arrow keys and the on-screen arrows turn the snake.
+    // Letters, arrow keys and the on-screen arrows turn the snake.
     [Fact]
     public void KeysArrowKeysAndOnScreenArrowsTurnTheSnake()
     {
@@ -71,7 +71,7 @@ public class ControlTests : Round
         Assert.Equal(new Vector3(-6.5f, 2.5f), Head);
     }
 
-    // Job 6: a shot flies in the heading and kills the first enemy it meets.
+    // A shot flies in the heading and kills the first enemy it meets.
     [Fact]
     public void FireShootsInTheHeadingAndTheShotKillsTheFirstEnemy()
     {
@@ -104,7 +104,7 @@ public class ControlTests : Round
         Assert.Single(Object.FindObjectsOfType<SnakeShotScritp>());
     }
 
-    // Job 11: pause stops the snake and its shots and mutes it; Exit asks, No goes back to the pause panel.
+    // Pause stops the snake and its shots and mutes it; Exit asks, No goes back to the pause panel.
     [Fact]
     public void PauseStopsTheGameAndBackResumesIt()
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 public class EndTests : Round
 {
-    // Job 9: a barrier ends the round: lose panel with the score, a sound, a save, the blocker cycle.
+    // A barrier ends the round: lose panel with the score, a sound, a save, the blocker cycle.
     [Fact]
     public void HittingABarrierLosesShowsTheScoreAndSaves()
     {
@@ -111,7 +111,7 @@ public class EndTests : Round
         Assert.Equal(100, info.top10scores[0, 9]);
     }
 
-    // Job 10: the typed name goes into the place won, the names below shift down.
+    // The typed name goes into the place won, the names below shift down.
     [Fact]
     public void SaveNameWritesTheNameAtThePlaceAndShiftsTheRest()
     {
@@ -128,7 +128,7 @@ public class EndTests : Round
         Assert.True(File.Exists(SaveFile));
     }
 
-    // Job 18: the best score is the level's first place.
+    // The best score is the level's first place.
     [Fact]
     public void BestScoreIsTheLevelsFirstPlace()
     {
@@ -138,7 +138,7 @@ public class EndTests : Round
         Assert.Equal(300, info.GetHighScore(2));
     }
 
-    // Job 19: every sound plays through the UI's AudioSource, and none while sound is off.
+    // Every sound plays through the UI's AudioSource, and none while sound is off.
     [Fact]
     public void SoundsPlayOnlyWhileSoundIsOn()
     {

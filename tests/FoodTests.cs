@@ -4,7 +4,7 @@ using Object = UnityEngine.Object;
 
 public class FoodTests : Round
 {
-    // Job 4: food grows the snake, scores, counts, and brings new food and an enemy.
+    // Food grows the snake, scores, counts, and brings new food and an enemy.
     [Fact]
     public void EatingFoodGrowsScoresCountsAndSpawnsFoodAndAnEnemy()
     {
@@ -53,7 +53,7 @@ public class FoodTests : Round
         Assert.Equal("90", Text("Score"));
     }
 
-    // Job 5: a coin gives two coins, new food and an enemy; an uneaten one leaves after 6 s.
+    // A coin gives two coins, new food and an enemy; an uneaten one leaves after 6 s.
     [Fact]
     public void CoinGivesTwoCoinsNewFoodAndAnEnemy()
     {
@@ -78,7 +78,7 @@ public class FoodTests : Round
         Assert.Single(GameObject.FindGameObjectsWithTag("food"));
     }
 
-    // Job 7: after an eat a power-up may come 0.5 s later; taken, it gives a bonus shown with its kind.
+    // After an eat a power-up may come 0.5 s later; taken, it gives a bonus shown with its kind.
     [Fact]
     public void AfterAnEatAPowerUpMayComeAndTakingItGivesABonus()
     {
@@ -141,7 +141,7 @@ public class FoodTests : Round
         Assert.False(gm.powerUpSpawned);
     }
 
-    // Job 8: an enemy's collider waits until the head has left its cell; meeting it loses.
+    // An enemy's collider waits until the head has left its cell; meeting it loses.
     [Fact]
     public void AnEnemyWaitsForTheHeadToLeaveThenEndsTheRound()
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelTests : Round
 {
-    // Job 1: the starting scene seeds the tables; Level1 builds the board and spawns food 0.02 s in.
+    // The starting scene seeds the tables; Level1 builds the board and spawns food 0.02 s in.
     [Fact]
     public void StartingSceneSeedsTheTablesAndLevel1StartsWithFoodOnAFreeCell()
     {
@@ -38,7 +38,7 @@ public class LevelTests : Round
         Assert.Equal(food, Text("Food"));
     }
 
-    // Job 2: one cell every maxTicTime frames, up at first, the body following.
+    // One cell every maxTicTime frames, up at first, the body following.
     [Fact]
     public void SnakeStepsUpEveryMaxTicTimeFramesAndItsBodyFollows()
     {
@@ -71,7 +71,7 @@ public class LevelTests : Round
         Assert.False(gm.gameHasEnded);
     }
 
-    // Job 15: the skin picks the head, the alternating body with its tail, and the headwear.
+    // The skin picks the head, the alternating body with its tail, and the headwear.
     [Theory]
     [InlineData(0, "Snake", "")]
     [InlineData(1, "Panda", "orelhas")]
@@ -90,7 +90,7 @@ public class LevelTests : Round
         }
     }
 
-    // Job 16: the Grow button adds five segments on the tail's cell.
+    // The Grow button adds five segments on the tail's cell.
     [Fact]
     public void GrowAddsFiveSegments()
     {
@@ -101,7 +101,7 @@ public class LevelTests : Round
         Assert.All(snake.SnakeParts.Skip(1), p => Assert.Equal(new Vector3(-5.5f, 0.5f), p.transform.position));
     }
 
-    // Job 17: the difficulty sets the snake's speed, the shot's speed and the point multiplier.
+    // The difficulty sets the snake's speed, the shot's speed and the point multiplier.
     [Theory]
     [InlineData(0, 15, 3, 5)]
     [InlineData(1, 12, 2, 10)]

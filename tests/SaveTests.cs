@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 public class SaveTests : Round
 {
-    // Job 12: Retry reloads the level, Next level loads the next, Menu goes back to StartingScene.
+    // Retry reloads the level, Next level loads the next, Menu goes back to StartingScene.
     [Fact]
     public void RetryNextLevelAndMenuLoadTheirScenes()
     {
@@ -64,7 +64,7 @@ public class SaveTests : Round
         Assert.Equal(5, Game.current.snake.coinsAmount);
     }
 
-    // Job 13: SaveLoad writes Game.current and reads it back; the scene hub carries its data through it.
+    // SaveLoad writes Game.current and reads it back; the scene hub carries its data through it.
     [Fact]
     public void SaveAndLoadBringBackGameCurrent()
     {
@@ -112,7 +112,7 @@ public class SaveTests : Round
         Assert.Equal("Ana", info.top10namesLvl1[0]);
     }
 
-    // Job 14: the UiTest harness loads on Start, and its buttons save and load the same file.
+    // The UiTest harness loads on Start, and its buttons save and load the same file.
     [Fact]
     public void UiTestLoadsOnStartAndItsButtonsSaveAndLoad()
     {
