@@ -47,12 +47,9 @@ public class SaveTests : Round
     [Fact]
     public void ASecondInfoObjectIsRemovedAndTheFirstKeepsItsCoinsAndItsSave()
     {
-        Menu();
+        Play();
         info.save();
         Step(7);
-        Host.Load("Level1");
-        Step(3);
-        gm = One<GameManager>();
         Win();
         // Menu before the win's save is written: the copy StartingScene brings must not reload the older file.
         Click("Menu");
